@@ -98,7 +98,7 @@ public class ShopBoostBannerController : MonoBehaviour
         AppEventHandler.Instance.OnTransactionFinished += onTransactionFinished;
         if (PatternSystem.instance.GetLoadingComplete())
         {
-            ShopCharacter.instance.buying = true;
+            ShopCharacter.Instance.buying = true;
             LabCave.Bridge.buyProduct(packId);   
         }
     }
