@@ -4,7 +4,7 @@ using System.Reflection;
 using LabCave;
 using UnityEngine;
 
-/// <summary>Plays the engine's and NGUI's part and prints what each job gives.</summary>
+/// <summary>Plays the engine's and NGUI's part; prints what each job gives.</summary>
 public static class Program
 {
     public const string Starter = "com.om.killers.creed.soldiers.starterpack", Offer = Starter + "offer", Boost = "com.om.killers.creed.soldiers.boostpack";
@@ -60,9 +60,9 @@ public static class Program
     }
     public static ShopBoostBannerController BuildBanner(float offerSeconds)
     {
-        Bridge.Listing[Offer] = "0,99 €";
-        Bridge.Listing[Starter] = "1,99 €";
-        Bridge.Listing[Boost] = "2,99 €";
+        Bridge.Listing[Offer] = "$0.99";
+        Bridge.Listing[Starter] = "$1.99";
+        Bridge.Listing[Boost] = "$2.99";
         add<PatternSystem>(false);
         object[] fields = { "starterPack", new GameObject(), "boostPack", new GameObject(), "starterLimitedOfferController", add<TimerOfferController>(false, "offerSeconds", offerSeconds) };
         return add<ShopBoostBannerController>(false, fields.Concat(labels.SelectMany(field => new object[] { field.Name, new UILabel() })).ToArray());
@@ -85,6 +85,6 @@ public static class Program
         Console.WriteLine($"Banner: {Labels(banner)}");
         banner.OnStarterPackClicked();
         banner.OnBoostPackClicked();
-        Console.WriteLine($"Bought unpaid: {string.Join(", ", Bridge.Bought)}");
+        Console.WriteLine($"Bought {string.Join(", ", Bridge.Bought)} unpaid; starter pack shown: {Get<GameObject>(banner, "starterPack").activeSelf}");
     }
 }

@@ -5,7 +5,7 @@ using System;
 /// </summary>
 public class AppEventHandler
 {
-    public static readonly AppEventHandler Instance = new AppEventHandler();
+    public static readonly AppEventHandler Instance = new();
 
     public event Action<bool> OnTransactionFinished;
 

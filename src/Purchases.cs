@@ -7,7 +7,7 @@ namespace Purchases;
 /// </summary>
 public class PurchasesManager
 {
-    public static readonly PurchasesManager Instance = new PurchasesManager();
+    public static readonly PurchasesManager Instance = new();
 
     readonly Pack[] packs =
     {

@@ -3,7 +3,7 @@
 /// </summary>
 public class ShopCharacter
 {
-    public static readonly ShopCharacter Instance = new ShopCharacter();
+    public static readonly ShopCharacter Instance = new();
 
     public bool buying;
 

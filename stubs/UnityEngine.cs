@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the members that the game calls, and a frame loop that the host steps.
+// Stand-in for the Unity engine: the members the game calls, and a frame loop that the host steps.
 using System;
 using System.Collections;
 using System.Collections.Generic;

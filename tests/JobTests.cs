@@ -66,11 +66,11 @@ public class JobTests
         Assert.Equal("", Labels(banner).Trim());
         Frames(1);
         Show(banner);
-        Assert.Equal("0,99 € 2,99 € X3 X2 X1 X1500 X15 X6 X5 X4 X3000 X30", Labels(banner));
+        Assert.Equal("$0.99 $2.99 X3 X2 X1 X1500 X15 X6 X5 X4 X3000 X30", Labels(banner));
         banner = BuildBanner(0);
         Frames(1);
         Show(banner);
-        Assert.StartsWith("1,99 € ", Labels(banner));
+        Assert.StartsWith("$1.99 ", Labels(banner));
     }
 
     [Fact]
