@@ -60,7 +60,7 @@ public class JobTests
     }
 
     [Fact]
-    public void BannerShowsTheLockedPackOnceLoaded()
+    public void BannerShowsPricesAndAmountsOnceLoaded()
     {
         var banner = BuildBanner(60);
         Assert.Equal("", Labels(banner).Trim());
