@@ -39,7 +39,7 @@ public static class Program
         target.gameObject.SetActive(false);
         target.gameObject.SetActive(true);
     }
-    // Sets fields, name then value, before the object wakes, as a scene load does.
+    // Sets fields before Awake, as a scene load does.
     static T add<T>(bool detectsDrags, params object[] fields) where T : MonoBehaviour, new()
     {
         GameObject gameObject = new GameObject();
@@ -73,7 +73,7 @@ public static class Program
         void print(string job) => Console.WriteLine($"{job}: yaw {scroll.SelectedObject.transform.localEulerAngles.y}");
         viewer.Enable();
         Drag(viewer, 20);
-        print("Enable, drag 20");
+        print("Drag 20");
         Frames(20);
         print("Release");
         viewer.Disable();

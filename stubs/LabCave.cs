@@ -1,5 +1,4 @@
-// Stand-in for the LabCave store (billing): prices from a listing that the host fills; purchases
-// finish unpaid unless a test sets Paid.
+// Stand-in for the LabCave store (billing): purchases finish unpaid unless a test sets Paid.
 using System.Collections.Generic;
 
 namespace LabCave;
