@@ -41,6 +41,7 @@ public class RotateModelWithDrag : MonoBehaviour
     }
     public void Disable()
     {
+        StopAllCoroutines();
         dragDetector.enabled = false;
 
         if(model != null)
@@ -64,12 +65,12 @@ public class RotateModelWithDrag : MonoBehaviour
         float time = 0;
         float normalizedEulerAngle = normalizedAngle(model.transform.localRotation.eulerAngles.y);
         float angleDistance = originalRotation - normalizedEulerAngle;
-        bool positiveRotation = angleDistance < 180f || angleDistance > -180;
+        bool positiveRotation = angleDistance < 180f && angleDistance > -180;
 
         while (Mathf.Abs(originalRotation - model.transform.localRotation.eulerAngles.y) > .01)
         {
             time += Time.deltaTime;
-            float newRotation = Mathf.Lerp(model.transform.localRotation.eulerAngles.y, positiveRotation ? originalRotation : originalRotation + 360 , time / timeUntillRecenter);
+            float newRotation = Mathf.LerpAngle(model.transform.localRotation.eulerAngles.y, positiveRotation ? originalRotation : originalRotation + 360 , time / timeUntillRecenter);
             newRotation = normalizedAngle(newRotation);
             Vector3 newVectorRotation = model.transform.localEulerAngles;
             newVectorRotation.y = newRotation;

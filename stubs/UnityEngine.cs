@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the members the game calls, and a frame loop that the host steps.
+// Stand-in for the Unity engine: called members and a frame loop that the host steps.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,13 +15,13 @@ public class SerializeField : Attribute
 /// <summary>A drag delta.</summary>
 public struct Vector2
 {
-    public float x, y;
+    public float x;
 }
 
 /// <summary>Euler angles.</summary>
 public struct Vector3
 {
-    public float x, y, z;
+    public float y;
 }
 
 /// <summary>A rotation.</summary>
@@ -35,6 +35,7 @@ public static class Mathf
 {
     public static float Abs(float value) => Math.Abs(value);
     public static float Lerp(float from, float to, float t) => from + (to - from) * Math.Clamp(t, 0f, 1f);
+    public static float LerpAngle(float from, float to, float t) => Lerp(from, from + ((to - from) % 360 + 540) % 360 - 180, t);
 }
 
 /// <summary>The frame clock.</summary>
@@ -49,7 +50,7 @@ public class Component
     public GameObject gameObject;
     public T GetComponent<T>() => gameObject.components.OfType<T>().FirstOrDefault();
 
-    internal void call(string name, object[] args = null) => GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, args);
+    internal void call(string name, object[] args = null) => GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(this, args);
 }
 
 /// <summary>A GameObject's rotation.</summary>

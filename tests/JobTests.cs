@@ -52,10 +52,12 @@ public class JobTests
         Frames(1);
         Assert.Equal(0.5, yaw(scroll), 3);
         viewer.Enable();
-        Drag(viewer, -20);
+        Drag(viewer, 20);
         viewer.Disable();
         Assert.True(scroll.GetComponent<BoxCollider>().enabled);
-        Frames(45);
+        Frames(10);
+        Assert.InRange(yaw(scroll), 0, 0.5);
+        Frames(35);
         Assert.InRange(yaw(scroll), 29, 35);
     }
 
